@@ -11,7 +11,7 @@ namespace jasmin.api
     /// Each repository opens its own LiteDatabase on the default file, so one instance per entity
     /// type holds a separate handle to the same file.
     /// </summary>
-    public abstract class BaseClass<T>
+    public abstract class BaseClass<T> : IBaseClass<T>
         where T : model.BaseClass, new()
     {
         private LiteDbContext LiteDbContext;
@@ -157,5 +157,7 @@ namespace jasmin.api
                 throw;
             }
         }
+
+        public virtual Task<bool> UpdateRangeAsync(List<T> Entitys) => UpdateAsync(Entitys);
     }
 }

@@ -8,8 +8,8 @@ using jasmin.api.system.data.litedb;
 namespace jasmin.api
 {
     /// <summary>
-    /// Each repository opens its own LiteDatabase on the default file, so one instance per entity
-    /// type holds a separate handle to the same file.
+    /// Each repository opens its own LiteDatabase on the default file in shared mode, so the
+    /// repositories of every entity type see each other's writes to the same file.
     /// </summary>
     public abstract class BaseClass<T> : IBaseClass<T>
         where T : model.BaseClass, new()

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using jasmin.api.system.data.litedb;
 using Xunit;
 
 namespace jasmin.api.tests
@@ -12,6 +14,15 @@ namespace jasmin.api.tests
     }
 
     public class Books : BaseClass<Book>
+    {
+    }
+
+    public class Shelf : model.BaseClass
+    {
+        public string Name { get; set; }
+    }
+
+    public class Shelves : BaseClass<Shelf>
     {
     }
 
@@ -105,6 +116,31 @@ namespace jasmin.api.tests
             Assert.Equal("three", Assert.Single(await new Books().GetAllAsync()).Title);
             Assert.True(await books.RemoveAllAsync());
             Assert.Empty(await new Books().GetAllAsync());
+        }
+
+        [Fact]
+        public async Task RepositoriesOfTwoEntityTypes_ShareTheDefaultFile()
+        {
+            var books = await EmptyBooks();
+            var shelves = new Shelves();
+            await shelves.RemoveAllAsync();
+
+            await books.AddAsync(new Book { Title = "one" });
+            await shelves.AddAsync(new Shelf { Name = "top" });
+            await books.AddAsync(new Book { Title = "two" });
+
+            Assert.Equal(2, (await new Books().GetAllAsync()).Count);
+            Assert.Equal("top", Assert.Single(await new Shelves().GetAllAsync()).Name);
+        }
+
+        [Fact]
+        public void LiteDbContext_OpensTheNamedFile_ForEveryContextOnIt()
+        {
+            File.Delete("named.jdb");
+            new LiteDbContext("named.jdb").Database.GetCollection<Book>().Insert(new Book { Title = "one" });
+
+            Assert.True(File.Exists("named.jdb"));
+            Assert.Equal("one", new LiteDbContext("named.jdb").Database.GetCollection<Book>().FindAll().Single().Title);
         }
     }
 }

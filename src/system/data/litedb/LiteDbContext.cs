@@ -19,7 +19,7 @@ namespace jasmin.api.system.data.litedb
                 .Id(x => x.Id, true);            
 
             // A relative file name resolves against the working directory.
-            Database = new LiteDatabase(DatabaseName);
+            Database = new LiteDatabase(new ConnectionString(DatabaseName) { Connection = ConnectionType.Shared });
         }
     }
 }
